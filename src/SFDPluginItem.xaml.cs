@@ -1,0 +1,160 @@
+using System;
+using System.Windows.Controls;
+using NGSolutionGlobals;
+using NGDialogs;
+using NGApplicationManager;
+using NGHelpManager;
+
+namespace NGStagingFlashDriveView
+{
+    public partial class SFDPluginItem : UserControl
+    {
+        /// <summary>
+        /// Raised with the item's scanner plug-in when the button is clicked while the item is not
+        /// already selected; listeners decide what selection means.
+        /// </summary>
+        public delegate void PluginSelectedDelegate(ScannerPlugIn SelectedItem);
+        private PluginSelectedDelegate m;
+
+        /// <summary>
+        /// Custom accessors store handlers in the private field m so the click handler can test it
+        /// for null before invoking.
+        /// </summary>
+        public event PluginSelectedDelegate PluginSelected
+        {
+            add
+            {
+                m += value;
+            }
+            remove
+            {
+                m -= value;
+            }
+        }
+
+        private ScannerPlugIn _CurrentPlugin;
+        private String modelList = "";
+
+        public ScannerPlugIn CurrentPlugin
+        {
+            get { return _CurrentPlugin; }
+            // The tooltip text is rebuilt only for a non-null, available plug-in; otherwise the
+            // previous model list stays, and BuildPluginItem is not rerun, so the header, picture
+            // and tooltip keep showing the old plug-in.
+            set
+            {
+                _CurrentPlugin = value;
+                if (value != null && value.IsAvailable)
+                {
+                    // Restarts the list so models never pile up across assignments; each model
+                    // goes on its own indented line.
+                    modelList = "Supported Models: ";
+                    foreach (String model in value.Models)
+                    {
+                        modelList += System.Environment.NewLine + "    " + model;
+                    }
+                }
+            }
+        }
+
+        private bool is_already_selected;
+        private SFDPanel sms_panel_ui;
+        private ScannerPlugIn scanner_plugin;
+
+        #region Constructors
+
+        public SFDPluginItem()
+        {
+            InitializeComponent();
+        }
+
+        public SFDPluginItem(ScannerPlugIn Plugin, bool IsAlreadySelected, SFDPanel sms_panel_ui_obj)
+        {
+            InitializeComponent();
+            is_already_selected = IsAlreadySelected;
+            sms_panel_ui = sms_panel_ui_obj;
+            scanner_plugin = Plugin;
+
+            // Same model-list rule as the CurrentPlugin setter, repeated because the backing field
+            // is assigned directly below.
+            if (!ReferenceEquals(Plugin, null) && Plugin.IsAvailable)
+            {
+                modelList = "Supported Models: ";
+                foreach (String model in Plugin.Models)
+                {
+                    modelList += System.Environment.NewLine + "    " + model;
+                }
+            }
+
+            this._CurrentPlugin = Plugin;
+
+            if (this._CurrentPlugin != null)
+            {
+                // BuildPluginItem dereferences _CurrentPlugin, so it only runs for a non-null
+                // plug-in.
+                BuildPluginItem();
+            }
+
+            // sms_panel_ui_obj must not be null here, even when the plug-in is null.
+            sms_panel_ui_obj.SelectedPluginsChanged += new SFDPanel.SelectedPluginsChangedDelegate(sms_panel_ui_obj_SelectedPluginsChanged);
+        }
+
+        #endregion
+
+        private void sms_panel_ui_obj_SelectedPluginsChanged(SFDPanel.PluginActions Action, ScannerPlugInVersion changed_plugin)
+        {
+        }
+
+        #region Private Methods
+
+        private void BuildPluginItem()
+        {
+            tbkHeader.Text = _CurrentPlugin.FullName;
+            btnSelecScannerPlugin.ToolTip = modelList;
+            imgPicture.Source = _CurrentPlugin.Picture;
+            tbkDisabledText.Visibility = System.Windows.Visibility.Collapsed;
+        }
+
+        #endregion
+
+        #region My Event Handlers
+
+        private void tempVersion_PluginSelected(ScannerPlugInVersion SelectedItem)
+        {
+            // Invokes m without a null check, so this throws if nothing has subscribed to
+            // PluginSelected.
+            m(CurrentPlugin);
+        }
+
+        #endregion
+
+        private bool _IsFirmwareListExanded;
+
+        private void btnSelecScannerPlugin_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            // An already-selected plug-in raises no PluginSelected; the duplicate-rule dialog
+            // appears once per rule whose plug-in name matches, so several matching rules mean
+            // several dialogs in a row.
+            if (is_already_selected)
+            {
+                foreach (SMSRule rule in sms_panel_ui.Staging_Package.Rules)
+                {
+                    // Rules without a plug-in are skipped; matching goes by PluginName of the
+                    // latest version, not by object identity.
+                    if (!ReferenceEquals(rule.Plugin, null) && rule.Plugin.PluginName.Equals(scanner_plugin.LatestPlugIn.PluginName))             
+                    {
+                        MessageDialog MsgDialog = new NGDialogs.MessageDialog();
+                        MsgDialog.SetMessageDialogType(NGSolutionGlobals.GlobalEnumerations.MessageDialogType.rule_is_already_exist, null);
+                        MsgDialog.Owner = ((ApplicationManager)ApplicationManager.GetManager()).MainWindowObject as System.Windows.Window;
+                        MsgDialog.ShowDialog();
+                    }
+                }
+            }
+            else
+            {
+                if (m != null)
+                    m(CurrentPlugin);
+            }
+        }
+    }
+}

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using NGSolutionGlobals;
 using NGDialogs;
 using NGApplicationManager;
-using NGHelpManager;
 
 namespace NGStagingFlashDriveView
 {

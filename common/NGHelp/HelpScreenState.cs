@@ -1,0 +1,10 @@
+namespace NGHelp
+{
+    /// <summary>
+    /// The help screens a tab can be on.
+    /// </summary>
+    public enum HelpScreenState
+    {
+        NewConfigSelectModelType
+    }
+}

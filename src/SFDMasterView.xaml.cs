@@ -665,6 +665,7 @@ namespace NGStagingFlashDriveView
         {
             stagingSummaryLayOut_wizardStart();
             this.staging_panel.ShowUI(ItemNumber);
+            SetNavigationButtonEnableDisable(staging_panel.CurrentPosition);
         }
 
         private void CancelButton_Click()

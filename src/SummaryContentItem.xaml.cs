@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NGSolutionGlobals;
@@ -81,6 +82,10 @@ namespace NGStagingFlashDriveView
             tbkLoggingStatus.Text = (staging_package_obj.EnableLogging ? "Enabled" : "Disabled");
             runExecutionMode.Text = staging_package_obj.ExecutionMode.Caption;
             spnAtivationTrigger.Inlines.Clear();
+            runOnStart.Text = TriggerText(OnStart, "Service start  ");
+            runOnConnect.Text = TriggerText(OnConnect, "Scanner connect  ");
+            runOnPackage.Text = TriggerText(OnPackage, "Package download  ");
+            runOnTime.Text = TriggerText(OnTime, "Time of day");
 
             // The XAML defines four fixed items; anything beyond them is a rule row from an
             // earlier Update. Keeping the first two and last two drops those rows, e.g. 7 items (4
@@ -109,6 +114,15 @@ namespace NGStagingFlashDriveView
                 summary_item_obj.Setup();
                 lvSummaryList.Items.Insert(r + 2, summary_item_obj);
             }
+        }
+
+        /// <summary>
+        /// The caption when any rule of the package has the trigger that test checks, else "".
+        /// </summary>
+        private String TriggerText(Func<SMSRule, bool> test, String caption)
+        {
+            ExecModeTest = test;
+            return (staging_package_obj.Rules.Any(ExecModeTest) ? caption : "");
         }
 
         #region Wizard Summary ListViewItem Even Handlers

@@ -80,6 +80,7 @@ namespace NGCommon.Tests
             Assert.Equal(GlobalEnumerations.IOReturnCodes.InvalidXmlFormat, this.manager.OpenSFDPackage(this.Write("bad.stgcfg", "<stagingpackage name="), out read));
             Assert.Equal(GlobalEnumerations.IOReturnCodes.InvalidXmlFormat, this.manager.OpenSFDPackage(this.Write("other.stgcfg", "<other/>"), out read));
             Assert.Equal(GlobalEnumerations.IOReturnCodes.IOError, this.manager.OpenSFDPackage(Path.Combine(this.folder, "missing.stgcfg"), out read));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.UnknownError, this.manager.OpenSFDPackage(this.Write("value.stgcfg", "<stagingpackage logging=\"maybe\"/>"), out read));
             Assert.Null(read);
         }
 

@@ -117,6 +117,7 @@ namespace NGStagingFlashDriveView
 
         public void AddNewRule(SMSRule rule)
         {
+            this.ShowUI((int)Positions.DEVICES);
             this.SelectRulePanel(this.AddRulePanel(rule));
             this.UpdateDropRule();
         }

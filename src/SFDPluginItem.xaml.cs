@@ -100,8 +100,16 @@ namespace NGStagingFlashDriveView
 
         #endregion
 
+        /// <summary>
+        /// Works out again whether a rule of the package holds this item's plug-in, matching by
+        /// PluginName as btnSelecScannerPlugin_Click does; the rules are changed before this is raised.
+        /// </summary>
         private void sms_panel_ui_obj_SelectedPluginsChanged(SFDPanel.PluginActions Action, ScannerPlugInVersion changed_plugin)
         {
+            is_already_selected = sms_panel_ui.Staging_Package.Rules.Exists(delegate(SMSRule rule)
+            {
+                return !ReferenceEquals(rule.Plugin, null) && rule.Plugin.PluginName.Equals(scanner_plugin.LatestPlugIn.PluginName);
+            });
         }
 
         #region Private Methods

@@ -94,8 +94,11 @@ namespace NGStagingFlashDriveView
                 BuildPluginItem();
             }
 
-            // sms_panel_ui_obj must not be null here, even when the plug-in is null.
+            // sms_panel_ui_obj must not be null here, even when the plug-in is null. The item
+            // leaves the panel's event when it is unloaded and joins it again when it is loaded.
             sms_panel_ui_obj.SelectedPluginsChanged += new SFDPanel.SelectedPluginsChangedDelegate(sms_panel_ui_obj_SelectedPluginsChanged);
+            this.Unloaded += new System.Windows.RoutedEventHandler(SFDPluginItem_Unloaded);
+            this.Loaded += new System.Windows.RoutedEventHandler(SFDPluginItem_Loaded);
         }
 
         #endregion
@@ -110,6 +113,20 @@ namespace NGStagingFlashDriveView
             {
                 return !ReferenceEquals(rule.Plugin, null) && rule.Plugin.PluginName.Equals(scanner_plugin.LatestPlugIn.PluginName);
             });
+        }
+
+        private void SFDPluginItem_Unloaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            sms_panel_ui.SelectedPluginsChanged -= new SFDPanel.SelectedPluginsChangedDelegate(sms_panel_ui_obj_SelectedPluginsChanged);
+        }
+
+        /// <summary>
+        /// Removes before adding, so the first Loaded after the constructor leaves one subscription.
+        /// </summary>
+        private void SFDPluginItem_Loaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            sms_panel_ui.SelectedPluginsChanged -= new SFDPanel.SelectedPluginsChangedDelegate(sms_panel_ui_obj_SelectedPluginsChanged);
+            sms_panel_ui.SelectedPluginsChanged += new SFDPanel.SelectedPluginsChangedDelegate(sms_panel_ui_obj_SelectedPluginsChanged);
         }
 
         #region Private Methods

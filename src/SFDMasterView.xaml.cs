@@ -444,7 +444,7 @@ namespace NGStagingFlashDriveView
 
             // Checks the target folder before writing. A non-success code stops the save unless
             // the user chooses to overwrite a conflict.
-            GlobalEnumerations.IOReturnCodes code = ApplicationManager.GetManager().IsSDFFolderExist(staging_package, selected_filename);
+            GlobalEnumerations.IOReturnCodes code = ApplicationManager.GetManager().IsSFDFolderExist(staging_package, selected_filename);
             if ((code != GlobalEnumerations.IOReturnCodes.Success) && (ShowErrorMessage(code) == false))
             {
                 return false;

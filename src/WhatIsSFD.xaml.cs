@@ -9,9 +9,9 @@ namespace NGStagingFlashDriveView
     /// <summary>
     /// Interaction logic for WhatIsSFD.xaml
     /// </summary>
-    public partial class WhatIsSDF : UserControl
+    public partial class WhatIsSFD : UserControl
     {
-        public WhatIsSDF()
+        public WhatIsSFD()
         {
             InitializeComponent();
         }

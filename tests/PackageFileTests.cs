@@ -113,9 +113,9 @@ namespace NGCommon.Tests
         public void FlashDriveTargetIsChecked()
         {
             SMSPackage package = this.TwoRulePackage();
-            Assert.Equal(GlobalEnumerations.IOReturnCodes.FileFLASHDRIVEConflict, this.manager.IsSDFFolderExist(package, this.Write("old.stgcfg", "")));
-            Assert.Equal(GlobalEnumerations.IOReturnCodes.Success, this.manager.IsSDFFolderExist(package, Path.Combine(this.folder, "new.stgcfg")));
-            Assert.Equal(GlobalEnumerations.IOReturnCodes.IOError, this.manager.IsSDFFolderExist(package, Path.Combine(this.folder, "none", "new.stgcfg")));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.FileFLASHDRIVEConflict, this.manager.IsSFDFolderExist(package, this.Write("old.stgcfg", "")));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.Success, this.manager.IsSFDFolderExist(package, Path.Combine(this.folder, "new.stgcfg")));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.IOError, this.manager.IsSFDFolderExist(package, Path.Combine(this.folder, "none", "new.stgcfg")));
         }
 
         [Fact]

@@ -93,9 +93,9 @@ namespace NGApplicationManager
             return this.sfd_manager.OpenPackage(filename, this.GetScannerFamilyList(), out package);
         }
 
-        public GlobalEnumerations.IOReturnCodes IsSDFFolderExist(SMSPackage package, String filename)
+        public GlobalEnumerations.IOReturnCodes IsSFDFolderExist(SMSPackage package, String filename)
         {
-            return this.sfd_manager.IsSDFFolderExist(package, filename);
+            return this.sfd_manager.IsSFDFolderExist(package, filename);
         }
 
         public Scanner GetSFDScannerDOM(SMSPackage package)

@@ -98,7 +98,7 @@ namespace NGSFDManager
         /// Checks a flash drive target: FileFLASHDRIVEConflict when the file is already there,
         /// IOError when its folder does not exist, else Success.
         /// </summary>
-        public GlobalEnumerations.IOReturnCodes IsSDFFolderExist(SMSPackage package, String filename)
+        public GlobalEnumerations.IOReturnCodes IsSFDFolderExist(SMSPackage package, String filename)
         {
             if (File.Exists(filename))
             {

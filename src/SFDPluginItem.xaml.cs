@@ -13,21 +13,21 @@ namespace NGStagingFlashDriveView
         /// already selected; listeners decide what selection means.
         /// </summary>
         public delegate void PluginSelectedDelegate(ScannerPlugIn SelectedItem);
-        private PluginSelectedDelegate m;
+        private PluginSelectedDelegate plugin_selected;
 
         /// <summary>
-        /// Custom accessors store handlers in the private field m so the click handler can test it
-        /// for null before invoking.
+        /// Custom accessors store handlers in the private field plugin_selected so the click handler
+        /// can test it for null before invoking.
         /// </summary>
         public event PluginSelectedDelegate PluginSelected
         {
             add
             {
-                m += value;
+                plugin_selected += value;
             }
             remove
             {
-                m -= value;
+                plugin_selected -= value;
             }
         }
 
@@ -145,9 +145,9 @@ namespace NGStagingFlashDriveView
 
         private void tempVersion_PluginSelected(ScannerPlugInVersion SelectedItem)
         {
-            // Invokes m without a null check, so this throws if nothing has subscribed to
-            // PluginSelected.
-            m(CurrentPlugin);
+            // Invokes plugin_selected without a null check, so this throws if nothing has subscribed
+            // to PluginSelected.
+            plugin_selected(CurrentPlugin);
         }
 
         #endregion
@@ -169,15 +169,15 @@ namespace NGStagingFlashDriveView
                     {
                         MessageDialog MsgDialog = new NGDialogs.MessageDialog();
                         MsgDialog.SetMessageDialogType(NGSolutionGlobals.GlobalEnumerations.MessageDialogType.rule_is_already_exist, null);
-                        MsgDialog.Owner = ((ApplicationManager)ApplicationManager.GetManager()).MainWindowObject as System.Windows.Window;
+                        MsgDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                         MsgDialog.ShowDialog();
                     }
                 }
             }
             else
             {
-                if (m != null)
-                    m(CurrentPlugin);
+                if (plugin_selected != null)
+                    plugin_selected(CurrentPlugin);
             }
         }
     }

@@ -202,12 +202,10 @@ namespace NGStagingFlashDriveView
 
         public void RefreshUSBList(SMSPackage staging_package)
         {
-            DateTime Start = DateTime.Now;
             // Online scanners come from the application manager keyed by string; the result is
             // used for Count before the null check, so a null result throws here.
             this.OnlinePlugins = ApplicationManager.GetManager().GetOnlineScannerList();
             this.PluginCount = this.OnlinePlugins.Count;
-            TimeSpan Diff = DateTime.Now - Start;
 
             // No connected scanners raises NoPluginsError and leaves the list empty.
             if (this.PluginCount == 0)
@@ -231,9 +229,6 @@ namespace NGStagingFlashDriveView
                     }));
                 }
             }
-
-            // The elapsed time is computed but not used.
-            Diff = DateTime.Now - Start;
         }
 
         /// <summary>

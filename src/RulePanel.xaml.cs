@@ -79,14 +79,14 @@ namespace NGStagingFlashDriveView
         {
             SFDSelectPlugin plugin_view = new SFDSelectPlugin(SelectedItem == null, this.sfd_panel);
             plugin_view.CurrentFamily = SelectedItem;
-            plugin_view.PluginlSelected += new SFDSelectPlugin.PluginSelectedDelegate(plugin_view_PluginlSelected);
+            plugin_view.PluginSelected += new SFDSelectPlugin.PluginSelectedDelegate(plugin_view_PluginSelected);
             plugin_view.BackButtonPressed += new SFDSelectPlugin.BackButtonPressDelegate(ShowScannerFamilies);
             plugin_view.NoPluginsError += new SFDSelectPlugin.NoPluginsErrorDelegate(plugin_view_NoPluginsError);
             this.ccRuleContent.Content = plugin_view;
             plugin_view.RefreshPlugInList(this.sfd_panel.Staging_Package);
         }
 
-        private void plugin_view_PluginlSelected(ScannerPlugIn SelectedItem)
+        private void plugin_view_PluginSelected(ScannerPlugIn SelectedItem)
         {
             this.sms_rule.Plugin = SelectedItem.LatestPlugIn;
             this.sfd_panel.OnSelectedPluginsChanged(SFDPanel.PluginActions.Added, this.sms_rule.Plugin);

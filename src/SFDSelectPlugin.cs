@@ -35,7 +35,7 @@ namespace NGStagingFlashDriveView
 
         public delegate void BackButtonPressDelegate();
 
-        public event PluginSelectedDelegate PluginlSelected;
+        public event PluginSelectedDelegate PluginSelected;
 
         public event NoPluginsErrorDelegate NoPluginsError;
 
@@ -247,10 +247,9 @@ namespace NGStagingFlashDriveView
         #region Events
         private void ucSelectPluginContent_PluginSelected(ScannerPlugIn SelectedItem)
         {
-            if (PluginlSelected != null)
+            if (PluginSelected != null)
             {
-                // The event name is spelled PluginlSelected; subscribers must use that spelling.
-                this.PluginlSelected(SelectedItem);
+                this.PluginSelected(SelectedItem);
             }
         }
         #endregion

@@ -9,8 +9,8 @@ namespace NGStagingFlashDriveView
     public partial class SummaryContentItem : UserControl
     {
         /// <summary>
-        /// The argument tells the listener which summary section was clicked: 0 name and notes, 2
-        /// logging, 3 execution mode and triggers.
+        /// The argument is the SFDPanel step of the summary section that was clicked: name and
+        /// notes, logging, or execution mode and triggers.
         /// </summary>
         public delegate void StagingSummaryListViewActions(int ItemNumber);
         public event StagingSummaryListViewActions StagingSummaryListViewAction;
@@ -139,7 +139,7 @@ namespace NGStagingFlashDriveView
         {
             if (StagingSummaryListViewAction != null)
             {
-                StagingSummaryListViewAction(0);
+                StagingSummaryListViewAction((int)SFDPanel.Positions.NAMES_NOTES);
             }
         }
 
@@ -152,7 +152,7 @@ namespace NGStagingFlashDriveView
         {
             if (StagingSummaryListViewAction != null)
             {
-                StagingSummaryListViewAction(2);
+                StagingSummaryListViewAction((int)SFDPanel.Positions.LOGS);
             }
         }
 
@@ -165,7 +165,7 @@ namespace NGStagingFlashDriveView
         {
             if (StagingSummaryListViewAction != null)
             {
-                StagingSummaryListViewAction(3);
+                StagingSummaryListViewAction((int)SFDPanel.Positions.ACTIVATION_TRIGGER);
             }
         }
         #endregion
